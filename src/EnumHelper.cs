@@ -1,0 +1,50 @@
+using System;
+
+public class EnumHelper
+{
+
+    /// <summary>
+    /// Turns ragdoll parts into display names, with the right and left sides spelled out. Any enum
+    /// value not listed here throws ArgumentOutOfRangeException.
+    /// </summary>
+    public static string RagdollPartEnumToStrName(BodyPartTypeEnum partTypeEnum)
+    {
+        switch (partTypeEnum)
+        {
+            case BodyPartTypeEnum.Undefined:
+                return "Undefined";
+            case BodyPartTypeEnum.Head:
+                return "Head";
+            case BodyPartTypeEnum.Spine:
+                return "Spine";
+            case BodyPartTypeEnum.Pelvis:
+                return "Pelvis";
+            case BodyPartTypeEnum.ThighR:
+                return "Thigh Right";
+            case BodyPartTypeEnum.CalfR:
+                return "Calf Right";
+            case BodyPartTypeEnum.FootR:
+                return "Foot Right";
+            case BodyPartTypeEnum.ThighL:
+                return "Thigh Left";
+            case BodyPartTypeEnum.CalfL:
+                return "Calf Left";
+            case BodyPartTypeEnum.FootL:
+                return "Foot Left";
+            case BodyPartTypeEnum.UpperArmR:
+                return "Upper Arm Right";
+            case BodyPartTypeEnum.ForeArmR:
+                return "Fore Arm Right";
+            case BodyPartTypeEnum.HandR:
+                return "Hand Right";
+            case BodyPartTypeEnum.UpperArmL:
+                return "Upper Arm Left";
+            case BodyPartTypeEnum.ForeArmL:
+                return "Fore Arm Left";
+            case BodyPartTypeEnum.HandL:
+                return "Hand Left";
+            default:
+                throw new ArgumentOutOfRangeException("partTypeEnum", partTypeEnum, null);
+        }
+    }
+}

@@ -1,0 +1,12 @@
+using UnityEngine;
+#region
+
+#endregion
+
+/// <summary>
+/// Empty component with no behaviour yet shown here.
+/// </summary>
+public class UnitControlUI : MonoBehaviour
+{
+    
+}
