@@ -1,0 +1,7 @@
+namespace Assets.Scripts.Enums
+{
+    public enum UnitBehaviourEnum
+    {
+        AttackCloser
+    }
+}

@@ -1,0 +1,17 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+/// <summary>
+/// The components cached by ScriptManager for its owner transform.
+/// </summary>
+public class ComponentCacheEntryMultiple
+{
+    public ComponentCacheEntryMultiple(Transform owner, List<Component> components)
+    {
+        Owner = owner;
+        CachedComponent = components;
+    }
+
+    public Transform Owner { get; private set; }
+    public List<Component> CachedComponent { get; private set; }
+}

@@ -1,0 +1,5 @@
+public enum MessageTypeEnum
+{
+    Warning,
+    Nofication
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// Marks the container that the unit buttons sit under.
+/// </summary>
+public class UnitDeploymentPanel : MonoBehaviour
+{
+}

@@ -1,0 +1,6 @@
+public enum UnitTypeEnum
+{
+    Spearman,
+    Archer,
+    Catapult
+}

@@ -1,0 +1,7 @@
+// Stand-in for Unity's FixedJoint.
+namespace UnityEngine
+{
+    public class FixedJoint : Joint
+    {
+    }
+}

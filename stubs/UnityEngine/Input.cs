@@ -1,0 +1,34 @@
+// Stand-in for Unity's Input: the state that the host sets.
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+    public static class Input
+    {
+        private static readonly HashSet<string> Held = new HashSet<string>();
+
+        public static Vector3 mousePosition { get; set; }
+        public static int touchCount { get; set; }
+
+        public static bool GetButton(string buttonName)
+        {
+            return Held.Contains(buttonName);
+        }
+
+        /// <summary>
+        /// The host holds or lets go of a button.
+        /// </summary>
+        public static void SetButton(string buttonName, bool held)
+        {
+            if (held) Held.Add(buttonName);
+            else Held.Remove(buttonName);
+        }
+
+        internal static void Reset()
+        {
+            Held.Clear();
+            mousePosition = Vector3.zero;
+            touchCount = 0;
+        }
+    }
+}
