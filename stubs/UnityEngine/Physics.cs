@@ -31,6 +31,11 @@ namespace UnityEngine
             else Ignored.Remove(Key(collider1, collider2));
         }
 
+        public static bool GetIgnoreCollision(Collider collider1, Collider collider2)
+        {
+            return Ignored.Contains(Key(collider1, collider2));
+        }
+
         internal static void Simulate(float deltaTime)
         {
             foreach (var body in Object.FindObjectsOfType<Rigidbody>())
