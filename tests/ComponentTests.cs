@@ -80,7 +80,7 @@ public class ComponentTests
         Assert.True(onScreen);
         Assert.True(particles.isPlaying && particles.GetComponentsInChildren<ParticleSystem>().All(x => x.isPlaying));
         emitter.Stop();
-        Assert.False(particles.GetComponentsInChildren<ParticleSystem>().Any(x => x.isPlaying));
+        Assert.DoesNotContain(particles.GetComponentsInChildren<ParticleSystem>(), x => x.isPlaying);
         Assert.Equal(camera.WorldToScreenPoint(snap.SnapTo.position).x, snap.RectTransform.position.x);
         Assert.True(snap.Visible);
         Assert.Equal(8, layer.DbgLayer);

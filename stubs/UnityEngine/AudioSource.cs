@@ -1,4 +1,4 @@
-// Stand-in for Unity's AudioSource: no sound, only what plays.
+// Stand-in for Unity's AudioSource: it keeps the clip to play, and plays no sound.
 namespace UnityEngine
 {
     public class AudioSource : Behaviour
@@ -6,11 +6,11 @@ namespace UnityEngine
         public AudioClip clip;
         public bool loop;
 
-        public bool isPlaying { get; private set; }
-
+        /// <summary>
+        /// Nothing sounds here.
+        /// </summary>
         public void Play()
         {
-            isPlaying = clip != null;
         }
     }
 }

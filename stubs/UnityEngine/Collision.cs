@@ -9,15 +9,5 @@ namespace UnityEngine
         }
 
         public Collider collider { get; private set; }
-
-        public GameObject gameObject
-        {
-            get { return collider.gameObject; }
-        }
-
-        public Transform transform
-        {
-            get { return collider.transform; }
-        }
     }
 }

@@ -20,11 +20,6 @@ namespace UnityEngine
             return coroutine;
         }
 
-        public void StopAllCoroutines()
-        {
-            _coroutines.Clear();
-        }
-
         internal void ResumeCoroutines(bool endOfFrame)
         {
             foreach (var coroutine in _coroutines.ToArray())

@@ -90,11 +90,6 @@ namespace UnityEngine
                 .SelectMany(x => x.Components).OfType<T>().ToArray();
         }
 
-        public override string ToString()
-        {
-            return name;
-        }
-
         private class HierarchyCopy
         {
             public GameObject Root;

@@ -20,7 +20,7 @@ namespace UnityEngine
                 float distance;
                 if (!collider.bounds.IntersectRay(ray, out distance) || distance > nearest) continue;
                 nearest = distance;
-                hitInfo = new RaycastHit { point = ray.GetPoint(distance), distance = distance, collider = collider };
+                hitInfo = new RaycastHit { point = ray.GetPoint(distance), collider = collider };
             }
             return hitInfo.collider != null;
         }

@@ -23,23 +23,6 @@ namespace UnityEngine
             get { return new Quaternion(0, 0, 0, 1); }
         }
 
-        public Vector3 eulerAngles
-        {
-            get
-            {
-                var ex = Math.Asin(Mathf.Clamp(2 * (w * x - y * z), -1f, 1f));
-                var ey = Math.Atan2(2 * (w * y + x * z), 1 - 2 * (x * x + y * y));
-                var ez = Math.Atan2(2 * (w * z + x * y), 1 - 2 * (x * x + z * z));
-                return new Vector3(Degrees(ex), Degrees(ey), Degrees(ez));
-            }
-        }
-
-        private static float Degrees(double radians)
-        {
-            var degrees = (float) (radians * Mathf.Rad2Deg) % 360f;
-            return degrees < 0 ? degrees + 360f : degrees;
-        }
-
         public static Quaternion AngleAxis(float angle, Vector3 axis)
         {
             var half = angle * Mathf.Deg2Rad / 2f;

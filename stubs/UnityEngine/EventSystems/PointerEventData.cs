@@ -5,9 +5,6 @@ namespace UnityEngine.EventSystems
     {
         public PointerEventData(EventSystem eventSystem)
         {
-            position = new Vector2(Input.mousePosition.x, Input.mousePosition.y);
         }
-
-        public Vector2 position { get; set; }
     }
 }
