@@ -66,7 +66,6 @@ public class ComponentTests
         aiPath.gameObject.AddComponent<AiPathTest>();
         EngineLoop.Run(1.1f);
         System.Console.SetError(error);
-        Graphics.activeTier = GraphicsTier.Tier3;
 
         Assert.Equal("Fps 51", fps.DisplayText.text);
         Assert.Equal(0.01f, Time.fixedDeltaTime, 4);

@@ -7,5 +7,11 @@ namespace UnityEngine
         public static int height = 600;
         public static float dpi = 96f;
         public static int sleepTimeout = SleepTimeout.SystemSetting;
+
+        internal static void Reset()
+        {
+            dpi = 96f;
+            sleepTimeout = SleepTimeout.SystemSetting;
+        }
     }
 }
