@@ -96,16 +96,6 @@ namespace UnityEngine
             return Components.OfType<T>().ToArray();
         }
 
-        public T GetComponentInChildren<T>(bool includeInactive = false)
-        {
-            return transform.GetComponentInChildren<T>(includeInactive);
-        }
-
-        public T[] GetComponentsInChildren<T>(bool includeInactive = false)
-        {
-            return transform.GetComponentsInChildren<T>(includeInactive);
-        }
-
         /// <summary>
         /// Calls the named method on every script of this object, as the host delivers a message
         /// such as OnJointBreak.
