@@ -1,3 +1,4 @@
+using System;
 using UnityEngine;
 
 /// <summary>
@@ -5,12 +6,14 @@ using UnityEngine;
 /// </summary>
 public class ComponentCacheEntry
 {
-    public ComponentCacheEntry(Transform owner, Component component)
+    public ComponentCacheEntry(Transform owner, Type componentType, Component component)
     {
         Owner = owner;
+        ComponentType = componentType;
         CachedComponent = component;
     }
 
     public Transform Owner { get; private set; }
+    public Type ComponentType { get; private set; }
     public Component CachedComponent { get; private set; }
 }

@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -6,12 +7,14 @@ using UnityEngine;
 /// </summary>
 public class ComponentCacheEntryMultiple
 {
-    public ComponentCacheEntryMultiple(Transform owner, List<Component> components)
+    public ComponentCacheEntryMultiple(Transform owner, Type componentType, List<Component> components)
     {
         Owner = owner;
+        ComponentType = componentType;
         CachedComponent = components;
     }
 
     public Transform Owner { get; private set; }
+    public Type ComponentType { get; private set; }
     public List<Component> CachedComponent { get; private set; }
 }

@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -147,9 +148,9 @@ public class Helper
             ret.AddRange(parent.GetComponents<T>());
 
         // GetComponentsInChildren also searches parent itself. With both flags set, parent's
-        // components appear twice.
+        // components already listed are left out there.
         if (child)
-            ret.AddRange(parent.GetComponentsInChildren<T>());
+            ret.AddRange(parent.GetComponentsInChildren<T>().Except(ret).ToList());
 
         return ret;
     }

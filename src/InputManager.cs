@@ -50,7 +50,7 @@ public class InputManager : MonoBehaviour
 
         for (int i = 0; i < Input.touchCount; i++)
         {
-            bool current = EventSystem.current.IsPointerOverGameObject(i);
+            bool current = EventSystem.current.IsPointerOverGameObject(Input.GetTouch(i).fingerId);
 
             if (current)
             {

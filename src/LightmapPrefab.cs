@@ -6,7 +6,7 @@ using UnityEngine;
 /// </summary>
 public class LightmapPrefab : MonoBehaviour
 {
-    public Vector3 LightMapScaleOffSet;
+    public Vector4 LightMapScaleOffSet;
     public int LightMapIndex;
 
     private Renderer _renderer;
@@ -32,7 +32,7 @@ public class LightmapPrefab : MonoBehaviour
 
         // Index 0 with a zero offset counts as nothing stored. The renderer's current values are
         // captured instead of overwritten.
-        if (LightMapIndex == 0 && LightMapScaleOffSet == new Vector3())
+        if (LightMapIndex == 0 && LightMapScaleOffSet == new Vector4())
         {
             LightMapIndex = Renderer.lightmapIndex;
             LightMapScaleOffSet = Renderer.lightmapScaleOffset;

@@ -3,8 +3,8 @@ using System.Linq;
 using UnityEngine;
 
 /// <summary>
-/// Scene-wide lookup cache. The component caches are keyed only by the owner transform's instance
-/// ID, not by type.
+/// Scene-wide lookup cache. The component caches are keyed by the owner transform's instance ID
+/// and the component type asked for.
 /// </summary>
 public class ScriptManager : MonoBehaviour
 {
@@ -69,10 +69,8 @@ public class ScriptManager : MonoBehaviour
     {
         lock (Current)
         {
-            // The key is the transform only. Calling again on the same transform with another T
-            // returns the first cached component cast to T.
             var getFirstInCache =
-                Current._componentsOwnesCacheSelf.FirstOrDefault(x => x.Owner.GetInstanceID() == transform.GetInstanceID());
+                Current._componentsOwnesCacheSelf.FirstOrDefault(x => x.Owner.GetInstanceID() == transform.GetInstanceID() && x.ComponentType == typeof(T));
 
             if (getFirstInCache == null)
             {
@@ -82,7 +80,7 @@ public class ScriptManager : MonoBehaviour
                 // call.
                 if (getFirst == null) return null;
 
-                Current._componentsOwnesCacheSelf.Add(new ComponentCacheEntry(transform, getFirst));
+                Current._componentsOwnesCacheSelf.Add(new ComponentCacheEntry(transform, typeof(T), getFirst));
 
                 return getFirst;
             }
@@ -97,7 +95,7 @@ public class ScriptManager : MonoBehaviour
         {
             var getFirstInCache =
                 Current._componentsOwnesCacheSelfChild.FirstOrDefault(
-                    x => x.Owner.GetInstanceID() == transform.GetInstanceID());
+                    x => x.Owner.GetInstanceID() == transform.GetInstanceID() && x.ComponentType == typeof(T));
 
             if (getFirstInCache == null)
             {
@@ -107,7 +105,7 @@ public class ScriptManager : MonoBehaviour
 
                 if (getFirst == null) return null;
 
-                Current._componentsOwnesCacheSelfChild.Add(new ComponentCacheEntry(transform, getFirst));
+                Current._componentsOwnesCacheSelfChild.Add(new ComponentCacheEntry(transform, typeof(T), getFirst));
 
                 return getFirst;
             }
@@ -121,7 +119,7 @@ public class ScriptManager : MonoBehaviour
         lock (Current)
         {
             var getFirstInCache =
-                Current._componentsOwnesCacheSelfMulti.FirstOrDefault(x => x.Owner.GetInstanceID() == transform.GetInstanceID());
+                Current._componentsOwnesCacheSelfMulti.FirstOrDefault(x => x.Owner.GetInstanceID() == transform.GetInstanceID() && x.ComponentType == typeof(T));
 
             if (getFirstInCache == null)
             {
@@ -130,7 +128,7 @@ public class ScriptManager : MonoBehaviour
                 // An empty result is not cached, so the next call searches again.
                 if (getFirst.Count == 0) return new List<T>();
 
-                Current._componentsOwnesCacheSelfMulti.Add(new ComponentCacheEntryMultiple(transform, getFirst.Select(x => (Component)x).ToList()));
+                Current._componentsOwnesCacheSelfMulti.Add(new ComponentCacheEntryMultiple(transform, typeof(T), getFirst.Select(x => (Component)x).ToList()));
 
                 return getFirst;
             }
@@ -146,18 +144,18 @@ public class ScriptManager : MonoBehaviour
         {
             var getFirstInCache =
                 Current._componentsOwnesCacheSelfChildMulti.FirstOrDefault(
-                    x => x.Owner.GetInstanceID() == transform.GetInstanceID());
+                    x => x.Owner.GetInstanceID() == transform.GetInstanceID() && x.ComponentType == typeof(T));
 
             if (getFirstInCache == null)
             {
                 var getFirst = transform.GetComponents<T>().ToList();
                 // GetComponentsInChildren includes the transform itself, so its own components are
-                // listed twice.
-                getFirst.AddRange(transform.GetComponentsInChildren<T>().ToList());
+                // left out there.
+                getFirst.AddRange(transform.GetComponentsInChildren<T>().Except(getFirst).ToList());
 
                 if (getFirst.Count == 0) return new List<T>();
 
-                Current._componentsOwnesCacheSelfChildMulti.Add(new ComponentCacheEntryMultiple(transform, getFirst.Select(x => (Component)x).ToList()));
+                Current._componentsOwnesCacheSelfChildMulti.Add(new ComponentCacheEntryMultiple(transform, typeof(T), getFirst.Select(x => (Component)x).ToList()));
 
                 return getFirst;
             }

@@ -31,6 +31,7 @@ public class TestMecanimAnim : MonoBehaviour
         Animator.SetInteger("Animation_int", (int)AnimationIdleTypeEnum);
         Animator.SetInteger("WeaponType_int", (int)WeaponEnumType);
         Animator.SetInteger("MeleeType_int", (int)MeleeTypeEnum);
+        Animator.SetInteger("DeathType_int", (int)DeathEnumType);
     }
 
     public void Stab()

@@ -80,8 +80,8 @@ public class UnitManager : MonoBehaviour
         lock (this)
         {
             // The mark may sit on the root or on any child, so both are searched.
-            var unitMark = deploymentMark.RootTransform.GetComponent<UnitMark>() ??
-                           deploymentMark.RootTransform.GetComponentInChildren<UnitMark>();
+            var unitMark = deploymentMark.RootTransform.GetComponent<UnitMark>();
+            if (unitMark == null) unitMark = deploymentMark.RootTransform.GetComponentInChildren<UnitMark>();
             if (unitMark == null)
             {
                 Debug.LogError("Error cannot remove unit from cache : " + deploymentMark.RootTransform.name);
@@ -97,8 +97,8 @@ public class UnitManager : MonoBehaviour
     {
         lock (this)
         {
-            var unitMark = deploymentMark.RootTransform.GetComponent<UnitMark>() ??
-                           deploymentMark.RootTransform.GetComponentInChildren<UnitMark>();
+            var unitMark = deploymentMark.RootTransform.GetComponent<UnitMark>();
+            if (unitMark == null) unitMark = deploymentMark.RootTransform.GetComponentInChildren<UnitMark>();
             if (unitMark == null)
             {
                 Debug.LogError("Error cannot remove unit from cache : " + deploymentMark.RootTransform.name);
@@ -176,8 +176,8 @@ public class UnitManager : MonoBehaviour
     {
         // The click is matched through the UnitDeploymentMark on the hit object's root or its
         // children.
-        var unit = result.HitTransform.root.GetComponent<UnitDeploymentMark>() ??
-                   result.HitTransform.root.GetComponentInChildren<UnitDeploymentMark>();
+        var unit = result.HitTransform.root.GetComponent<UnitDeploymentMark>();
+        if (unit == null) unit = result.HitTransform.root.GetComponentInChildren<UnitDeploymentMark>();
         return unit == null ? null : unit.UnitCore.UnitMark;
     }
 }

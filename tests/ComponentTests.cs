@@ -34,11 +34,12 @@ public class ComponentTests
         eventSystem.gameObject.AddComponent<EventSystemDragScaller>();
         var stored = Add<Renderer>();
         stored.lightmapIndex = 3;
+        stored.lightmapScaleOffset = new Vector4(1, 1, 0, 0.5f);
         stored.gameObject.AddComponent<LightmapPrefab>();
         var restored = Add<Renderer>();
         var lightmap = restored.gameObject.AddComponent<LightmapPrefab>();
         lightmap.LightMapIndex = 2;
-        lightmap.LightMapScaleOffSet = Vector3.one;
+        lightmap.LightMapScaleOffSet = new Vector4(1, 1, 0, 0.25f);
         var offScreen = Add<SelfDestroyDecorator>();
         offScreen.transform.position = new Vector3(100, 0, 0);
         offScreen.gameObject.AddComponent<Renderer>();
@@ -75,6 +76,8 @@ public class ComponentTests
         Assert.Equal(16, eventSystem.pixelDragThreshold);
         Assert.Equal(3, stored.GetComponent<LightmapPrefab>().LightMapIndex);
         Assert.Equal(2, restored.lightmapIndex);
+        Assert.Equal(0.5f, stored.GetComponent<LightmapPrefab>().LightMapScaleOffSet.w);
+        Assert.Equal(0.25f, restored.lightmapScaleOffset.w);
         Assert.False(offScreen);
         Assert.True(onScreen);
         Assert.True(particles.isPlaying && particles.GetComponentsInChildren<ParticleSystem>().All(x => x.isPlaying));

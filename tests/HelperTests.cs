@@ -35,7 +35,7 @@ public class HelperTests
         var visited = 0;
         Helper.EnumerateChildren(parent, x => { visited++; });
         Assert.Equal(1, visited);
-        Assert.Equal(3, Helper.GetElementsFrom<Text>(true, true, parent).Count);
+        Assert.Equal(2, Helper.GetElementsFrom<Text>(true, true, parent).Count);
         Assert.Equal(2, Helper.GetElementsFrom<Text>(false, true, new List<Transform> { parent }).Count);
         LevelPersistent.SaveLevel("Menu");
         Assert.Equal(-1, LevelPersistent.LevelNumber);
@@ -81,7 +81,7 @@ public class HelperTests
     }
 
     [Fact]
-    public void ScriptManagerCachesByOwnerTransform()
+    public void ScriptManagerCachesByOwnerTransformAndType()
     {
         var runner = Runner();
         Assert.Null(ScriptManager.GetSingletonScript<Camera>());
@@ -91,12 +91,14 @@ public class HelperTests
 
         Assert.Equal(camera, ScriptManager.GetSingletonScript<Camera>());
         Assert.Equal(text, ScriptManager.GetComponentSelf<Text>(runner.transform));
-        Assert.Throws<InvalidCastException>(() => ScriptManager.GetComponentSelf<Camera>(runner.transform));
-        Assert.Equal(2, ScriptManager.GetComponentsSelfChildren<Text>(runner.transform).Count);
+        Assert.Equal(camera, ScriptManager.GetComponentSelf<Camera>(runner.transform));
+        Assert.Single(ScriptManager.GetComponentsSelfChildren<Text>(runner.transform));
         runner.gameObject.AddComponent<Text>();
         Assert.Single(ScriptManager.GetComponentsSelf<Camera>(runner.transform));
-        Assert.Equal(2, ScriptManager.GetComponentsSelfChildren<Text>(runner.transform).Count);
+        Assert.Equal(2, ScriptManager.GetComponentsSelf<Text>(runner.transform).Count);
+        Assert.Single(ScriptManager.GetComponentsSelfChildren<Text>(runner.transform));
         Assert.Equal(text, ScriptManager.GetComponentSelfChildren<Text>(runner.transform));
+        Assert.Equal(camera, ScriptManager.GetComponentSelfChildren<Camera>(runner.transform));
     }
 
     [Theory]

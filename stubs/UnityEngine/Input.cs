@@ -8,7 +8,21 @@ namespace UnityEngine
         private static readonly HashSet<string> Held = new HashSet<string>();
 
         public static Vector3 mousePosition { get; set; }
-        public static int touchCount { get; set; }
+
+        /// <summary>
+        /// The fingers the host puts down.
+        /// </summary>
+        public static Touch[] touches = new Touch[0];
+
+        public static int touchCount
+        {
+            get { return touches.Length; }
+        }
+
+        public static Touch GetTouch(int index)
+        {
+            return touches[index];
+        }
 
         public static bool GetButton(string buttonName)
         {
@@ -28,7 +42,7 @@ namespace UnityEngine
         {
             Held.Clear();
             mousePosition = Vector3.zero;
-            touchCount = 0;
+            touches = new Touch[0];
         }
     }
 }

@@ -8,7 +8,7 @@ namespace UnityEngine
     {
         public Vector3 size = Vector3.one;
         public int lightmapIndex = -1;
-        public Vector3 lightmapScaleOffset;
+        public Vector4 lightmapScaleOffset;
         public Material material;
 
         public Bounds bounds
